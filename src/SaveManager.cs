@@ -38,9 +38,7 @@ public class SaveManager : MonoBehaviour
             BinaryReader reader = new BinaryReader(file); //the binary reader takes the input from the file
             if (file.Length == sizeof(int)) //only a file holding a single score is read
             {
-                PlayerData data = new PlayerData();
-                data.HighScore = reader.ReadInt32(); //reads the saved score
-                HS = data.HighScore; //HighScore saves as data.HighScore
+                HS = reader.ReadInt32(); //reads the saved score
             }
             reader.Close(); //close file
         }
@@ -54,19 +52,11 @@ public class SaveManager : MonoBehaviour
         {
             FileStream file = File.Create(Application.persistentDataPath + "/SuperBallHighScore.dat"); //creates a file to save to
             BinaryWriter writer = new BinaryWriter(file); //the binary writer writes the output to the file
-            PlayerData data = new PlayerData();
-            data.HighScore = score; //data.HighScore saves score passed
 
-            writer.Write(data.HighScore); //writes the score
+            writer.Write(score); //writes the score
             writer.Close(); //closes file
 
         }
     }
 
-}
-
-[System.Serializable]
-class PlayerData
-{
-    public int HighScore;
 }
